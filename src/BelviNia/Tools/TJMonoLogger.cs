@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace BelviNia.Tools
+{
+    public class TJMonoLogger : MonoBehaviour
+    {
+        protected virtual void TJLog(string log)
+        {
+            Debug.Log("打包工具 -> " + GetType().ToString() + ": " + log);
+        }
+
+        protected virtual void TJLogError(string log)
+        {
+            Debug.LogWarning("打包工具 -> " + GetType().ToString() + ": " + log);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class TextManger : MonoBehaviour
+{
+    public enum ShowTpye
+    {
+        light, //光点
+        save,//存储点
+        send,//赠送点
+        Lslight,//当前存储点获得到的总光点数
+        treasure,//宝箱获得数量
+        AllLight,// 累计获得光点数量
+        GiftNum,// 赠送数量
+    };
+    public ShowTpye type;
+
+
+    //获得UI组件
+    private TextMesh text;
+
+    void Awake()
+    {
+        text = GetComponent<TextMesh>();
+    }
+
+    void OnEnable()
+    {
+        GameEventManager.CheckDate += CheckDate;
+        // Fills in the value straight away, since an update may have been sent while this object
+        // was off.
+        CheckDate((int)type);
+    }
+    void OnDisable()
+    {
+        GameEventManager.CheckDate -= CheckDate;
+    }
+
+    /// <summary>
+    /// 传入 类型ID , 改变对应内容
+    /// </summary>
+    /// <param name="id"></param>
+    void CheckDate(int id)
+    {
+        // The case numbers follow the order of ShowTpye, so new members must be added to the end
+        // with a matching case.
+        if ((int)type == id)
+        {
+            switch (id)
+            {
+                case 0:
+                    text.text = GameData.LightNum.ToString();
+                    break;
+                case 1:
+                    text.text = GameData.SavePointNum.ToString();
+                    break;
+                case 2:
+                    text.text = GameData.SendNum.ToString();
+                    break;
+                case 3:
+                    //当前存储点可收集的光点数
+                    text.text = (GameData.LightNum - AdventureCtrl.LN).ToString();
+
+                    break;
+                case 4:
+                    text.text = GameData.LsTreasure.Count.ToString();
+                    break;
+                case 5:
+                    text.text = (GameData.LsLightNum + GameData.LightNum).ToString();
+                    break;
+                case 6:
+                    // GiftNum shows the treasure count.
+                    text.text = "* " + GameData.TreasureNum.ToString();
+                    break;
+            }
+        }
+    }
+
+   
+}

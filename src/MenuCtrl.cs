@@ -35,8 +35,8 @@ public class MenuCtrl : MonoBehaviour
 			UI.enabled = true;
 		}
 		
-		// From PlotID 8 on, the save-point button is hidden and moved to -1.75 to make room for
-		// the send button; before that only the save point is offered, at -0.4.
+		// From PlotID 8 on, the save-point button moves to -1.75 beside the send button; before
+		// that only the save point is offered, at -0.4.
 		if(PlotManager.PlotID>=8)
 		{
 			if(PlotManager.bo_Plot)
@@ -45,7 +45,7 @@ public class MenuCtrl : MonoBehaviour
 				Tip.text = LanguageManager.Array[118][LanguageManager.LanguageID];
 			}
 			DateSetting.SetLocalPositionX(Bt_LSpoint.transform, -1.75f);
-			Bt_LSpoint.SetActive(false);
+			Bt_LSpoint.SetActive(true);
 			Bt_Send.SetActive(true);
 		}
 		else

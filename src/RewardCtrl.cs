@@ -359,7 +359,7 @@ public class RewardCtrl : MonoBehaviour
 			TipObj.SetActive(true);
 			
 			GameData.LightNum = GameData.LightNum + 30;
-			GameData.SendNum = GameData.SendNum + 20;
+			GameData.SendNum = GameData.SendNum + 5;
 			PlayerPrefs.SetInt("AGUANG",1);
 			break;
 			

@@ -173,7 +173,8 @@ public static class Host
                 GameManager.Instance.CloseScene(Enum.Parse<GameManager.SceneName>(w[1]));
                 break;
             case "click/2":
-                if (!Find(w[1]).GetComponent<tk2dUIItem>().Click()) Console.WriteLine(w[1] + " takes no tap now");
+                tk2dUIItem button = Find(w[1]).GetComponent<tk2dUIItem>() ?? throw new ArgumentException(w[1] + " is no button");
+                if (!button.Click()) Console.WriteLine(w[1] + " takes no tap now");
                 break;
             case "enter/2":
             case "stay/2":

@@ -241,7 +241,8 @@ public class ShareTests : GameTest
         }
         idat.Position = 0;
         new ZLibStream(idat, CompressionMode.Decompress).CopyTo(raw);
-        byte[] Pixel(int x, int row) => raw.ToArray().Skip(row * (1 + width * 4) + 1 + x * 4).Take(4).ToArray();
+        byte[] pixels = raw.ToArray();
+        byte[] Pixel(int x, int row) => pixels.AsSpan(row * (1 + width * 4) + 1 + x * 4, 4).ToArray();
 
         Assert.Equal((1136, 640), (width, height));
         Assert.Equal(new byte[] { 153, 178, 204, 255 }, Pixel(1135, 639));

@@ -84,6 +84,12 @@ public class GiftCtrl : MonoBehaviour
 	
 	void ChooseGift (tk2dUIItem bt)
 	{
+		// A cleared level's chests spend nothing and give nothing.
+		if(Hg.Count==0)
+		{
+			return;
+		}
+		
 		if(GameData.TreasureNum>0)
 		{
 			GameData.TreasureNum--;
@@ -98,8 +104,7 @@ public class GiftCtrl : MonoBehaviour
 			
 			Gift[GiftID-1].SetActive(false);
 			
-			// The reward is drawn from the remaining styles, not tied to the chest clicked; if Hg
-			// is empty, Random.Range(0,0) returns 0 and the indexer throws.
+			// The reward is drawn from the remaining styles, not tied to the chest clicked.
 			GiftStyle=Hg[Random.Range(0,Hg.Count)];
 			
 			// Removing the style before saving its key keeps the in-memory list and PlayerPrefs in

@@ -81,6 +81,8 @@ public class MenuCtrl : MonoBehaviour
 	{
 		if(GameData.SavePointNum>0)
 		{
+			GameData.SavePointNum--;
+			
 			// The save point goes one unit above the player at z 3.
 			Instantiate(LsSavePoint, new Vector3(GameData.MainPlayer.transform.position.x,GameData.MainPlayer.transform.position.y+1,3f), Quaternion.identity);
 			

@@ -27,12 +27,16 @@ public class ChestTests : GameTest
     {
         Do("set ChooseLVCtrl.CurrentLV 2", "set GameData.TreasureNum 10", "open Gift");
         Assert.False(Shown("ClearText"));
-        for (int i = 0; i < 9; i++) Do("click Gift1");
+        for (int i = 0; i < 9; i++) Do("click Gift1", "close Prompt");
         Assert.True(Enumerable.Range(0, 9).All(i => PlayerPrefs.HasKey("GiftStyle2" + i)));
         Assert.Equal(15 + 25 + 35 + 45 + 55, GameData.LightNum);
         Assert.Equal(3, GameData.SendNum);
         Assert.Equal("1", PlayerPrefs.GetString("Role7"));
         Assert.True(Shown("ClearText"));
+        Do("click Gift4");
+        Assert.Equal(1, GameData.TreasureNum);
+        Assert.True(Shown("Gift4"));
+        Assert.Equal(GameManager.SceneName.Gift, GameManager.CurrentScene);
         Do("close Gift", "open Gift");
         Assert.True(Shown("ClearText"));
     }
@@ -58,7 +62,7 @@ public class ChestTests : GameTest
         Assert.Equal(1, GameData.TreasureNum);
         Assert.Equal("* 1", Text("ShowNum"));
         Assert.True(Shown("Icon6"));
-        Do("click Bt_WatchAdv", "click Bt_WatchAdv");
+        Do("close Prompt", "click Bt_WatchAdv", "close Prompt", "click Bt_WatchAdv", "close Prompt");
         Assert.True(Shown("Bt_WatchAdv"));
         Do("click Bt_WatchAdv");
         Assert.Equal(4, GameData.TreasureNum);
@@ -130,6 +134,7 @@ public class MenuTests : GameTest
         Do("open Menu", "click Bt_LSpoint");
         Assert.Null(Obj("LsSavePoint(Clone)"));
         Do("set GameData.SavePointNum 1", "click Bt_LSpoint");
+        Assert.Equal("0", Text("Text_save"));
         Assert.Equal("(2.00, 4.00, 3.00)", Obj("LsSavePoint(Clone)").transform.position.ToString());
         Assert.True(Shown("LsSavePoint(Clone)"));
         Assert.False(Shown("Menu"));

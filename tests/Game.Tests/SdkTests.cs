@@ -81,7 +81,7 @@ public class SdkTests : GameTest
     }
 
     [Fact]
-    public void AnUnfinishedAdIsFalseAndAnsweredOnceAndTheBannerKeepsItsWidth()
+    public void AnUnfinishedOrMissingAdIsFalseAndAnsweredOnceAndTheBannerKeepsItsWidth()
     {
         Gdt ads = new Gdt();
         ads.Init("app", "banner", "insert", "splash");
@@ -90,6 +90,13 @@ public class SdkTests : GameTest
         Assert.False(answer);
         ads.OnADCallBack(AdsBase.AdsStates.complete);
         Assert.False(answer);
+        answer = null;
+        ads.ShowInsert(done => answer = done);
+        ads.OnADCallBack(AdsBase.AdsStates.noAD);
+        Assert.False(answer);
+        answer = null;
+        ads.OnADCallBack(AdsBase.AdsStates.error);
+        Assert.Null(answer);
         ads.SetBannerPos(AdsBase.BannerPos.up, AdsBase.BannerWidth.fill);
         ads.SetBannerPos(AdsBase.BannerPos.down);
         Assert.Equal((AdsBase.BannerPos.down, AdsBase.BannerWidth.fill), (ads.Pos, ads.Width));

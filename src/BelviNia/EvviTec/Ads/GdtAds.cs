@@ -35,9 +35,12 @@ namespace BelviNia.EvviTec.Ads
                     Answer(ref incentCallBack, true);
                     break;
                 case AdsStates.incomplete:
+                    Answer(ref incentCallBack, false);
+                    break;
                 case AdsStates.noAD:
                 case AdsStates.error:
                     Answer(ref incentCallBack, false);
+                    Answer(ref insertCallBack, false);
                     break;
                 case AdsStates.closed:
                     Answer(ref insertCallBack, true);

@@ -58,8 +58,9 @@ public static class Host
         MenuCtrl mc = menu.AddComponent<MenuCtrl>();
         Button(menu, manager, "Close");
         GameObject prefabs = Make("Prefabs");
-        mc.LsSavePoint = Make("LsSavePoint", prefabs);
+        mc.LsSavePoint = Trigger(Make("LsSavePoint", prefabs));
         mc.LsSavePoint.AddComponent<Renderer>();
+        mc.LsSavePoint.AddComponent<ResurrectPos>();
         mc.Bt_LSpoint = Button(Make("Bt_LSpoint", menu), menu, "UseLSPoint");
         mc.Bt_Send = Button(Make("Bt_Send", menu), menu, "UseSend");
         Button(Make("Bt_Quit", menu), menu, "Quit");
@@ -139,7 +140,7 @@ public static class Host
         Trigger(Make("JumpTrigger")).AddComponent<JumpLineTrigger>().id = 1;
         GameObject ball = Make("ThornBall");
         ball.transform.position = new Vector3(3, 2, 0);
-        ball.AddComponent<Rigidbody>();
+        ball.AddComponent<Rigidbody>().useGravity = false;
         ball.AddComponent<Collider>();
         ball.AddComponent<Renderer>();
         ThornBall tb = ball.AddComponent<ThornBall>();
@@ -174,7 +175,7 @@ public static class Host
                 break;
             case "click/2":
                 tk2dUIItem button = Find(w[1]).GetComponent<tk2dUIItem>() ?? throw new ArgumentException(w[1] + " is no button");
-                if (!button.Click()) Console.WriteLine(w[1] + " takes no tap now");
+                if (!OnTop(button.transform) || !button.Click()) Console.WriteLine(w[1] + " takes no tap now");
                 break;
             case "enter/2":
             case "stay/2":
@@ -238,7 +239,17 @@ public static class Host
     {
         Renderer renderer = go.GetComponent<Renderer>();
         return Label(go) + (go.activeInHierarchy ? " shown" : " hidden") + " at " + go.transform.position + " scale " + go.transform.localScale
-            + (renderer == null ? "" : " colour " + renderer.material.color);
+            + (renderer == null ? "" : " colour " + renderer.material.color)
+            + (go.GetComponent<Animation>() == null ? "" : go.GetComponent<Animation>().isPlaying ? " playing" : " stopped")
+            + (go.GetComponent<Camera>() == null ? "" : " orthographicSize " + go.GetComponent<Camera>().orthographicSize);
+    }
+
+    /// <summary>A pop-up covers what lies under it: a button under one of the screens takes a tap only while that screen is current.</summary>
+    private static bool OnTop(Transform t)
+    {
+        int screen = t == null ? -1 : Array.IndexOf(GameManager.Instance.Scene, t.gameObject);
+        if (screen < 0) return t == null || OnTop(t.parent);
+        return (GameManager.SceneName)screen == GameManager.CurrentScene;
     }
 
     private static GameObject Find(string name)

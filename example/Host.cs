@@ -238,10 +238,12 @@ public static class Host
     private static string Show(GameObject go)
     {
         Renderer renderer = go.GetComponent<Renderer>();
+        Animation animation = go.GetComponent<Animation>();
+        Camera camera = go.GetComponent<Camera>();
         return Label(go) + (go.activeInHierarchy ? " shown" : " hidden") + " at " + go.transform.position + " scale " + go.transform.localScale
             + (renderer == null ? "" : " colour " + renderer.material.color)
-            + (go.GetComponent<Animation>() == null ? "" : go.GetComponent<Animation>().isPlaying ? " playing" : " stopped")
-            + (go.GetComponent<Camera>() == null ? "" : " orthographicSize " + go.GetComponent<Camera>().orthographicSize);
+            + (animation == null ? "" : animation.isPlaying ? " playing" : " stopped")
+            + (camera == null ? "" : " orthographicSize " + camera.orthographicSize);
     }
 
     /// <summary>A pop-up covers what lies under it: a button under one of the screens takes a tap only while that screen is current.</summary>

@@ -83,6 +83,7 @@ public static class Host
         Button(Make("Bt_Continue", sc.Page[0]), result, "Continue");
         Button(Make("Bt_ToQuit", sc.Page[0]), result, "Quit");
         sc.Btn_Reward = Make("Btn_Reward", sc.Page[0]);
+        Text("GameOver_treasure", sc.Page[0]).gameObject.AddComponent<TextManger>().type = TextManger.ShowTpye.treasure;
         Button(Make("Bt_Recurrect", sc.Page[1]), result, "Recurrect");
         sc.Bt_adv = Button(Make("Bt_adv", sc.Page[1]), result, "WatchAdv");
         Button(Make("Bt_Back", sc.Page[1]), result, "Back");

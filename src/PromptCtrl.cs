@@ -86,14 +86,14 @@ public class PromptCtrl : MonoBehaviour
 				obj[11].SetActive(true);
 				
 				PlayerPrefs.SetString("Role8","1");
-				GameEventManager.TriggerCheckRoleLock(4);
+				GameEventManager.TriggerCheckRoleLock(8);
 			}
 			else if(GiftID == 12)
 			{
 				obj[12].SetActive(true);
 				
 				PlayerPrefs.SetString("Role12","1");
-				GameEventManager.TriggerCheckRoleLock(4);
+				GameEventManager.TriggerCheckRoleLock(12);
 			}
 		}
 		else if(AdvID>-1)

@@ -72,7 +72,9 @@ public class ShareCtrl : MonoBehaviour
 
         // The second texture is drawn over the bottom-right corner of the capture, so it must be
         // no wider and no taller than 1136x640.
+        Texture2D capture = temp;
         temp = CombieTexture(temp, secondSprite);
+        Object.Destroy(capture);
 
         screenSprite.sprite = Sprite.Create(temp, new Rect(0, 0, 1136, 640), Vector2.zero);
 		
@@ -152,6 +154,8 @@ public class ShareCtrl : MonoBehaviour
         // Undoes the pause set in OnEnable, and resets bo_reward so the next opening shows the
         // reward again unless it is turned off first.
         Time.timeScale = 1f;
+        // The merged texture is made anew at each opening, so the one shown is freed here.
+        Object.Destroy(screenSprite.sprite.texture);
         // 删除截图
         File.Delete(filename);
         bo_reward = true;

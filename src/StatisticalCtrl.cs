@@ -23,8 +23,6 @@ public class StatisticalCtrl : MonoBehaviour
 
     void OnEnable()
     {
-        // Progress is saved before the page is chosen, so it is kept whichever page shows.
-        SaveAchieve();
         //等第八章回合送设置为开启
         if (PlotManager.PlotID >= 8 && !PlayerPrefs.HasKey("FirstSend"))
         {
@@ -68,6 +66,9 @@ public class StatisticalCtrl : MonoBehaviour
 
             TJSDK.Instance.ShowInsert(string.Empty, null);
         }
+        // Progress is saved after the page is shown, so the page still counts this level's
+        // treasures, and it is kept whichever page shows.
+        SaveAchieve();
 
     }
     void  OnDisable ()

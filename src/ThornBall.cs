@@ -7,7 +7,7 @@ public class ThornBall : MonoBehaviour
     public float StartDelay;
     public float DelayTime;
     private Vector3 StartPos, StartScale;
-    private bool bo_Music;
+    private bool bo_Music, bo_Recorded;
 
     void OnBecameVisible()
     {
@@ -21,10 +21,14 @@ public class ThornBall : MonoBehaviour
 
     void OnEnable()
     {
-        // The position and scale at enable time are where every later respawn starts, so moving
-        // the object while it is active is not recorded.
-        StartPos = transform.position;
-        StartScale = transform.localScale;
+        // The position and scale at the first enable are where every later respawn starts, so a
+        // ball switched off while it falls or scales in still comes back where it was placed.
+        if (!bo_Recorded)
+        {
+            StartPos = transform.position;
+            StartScale = transform.localScale;
+            bo_Recorded = true;
+        }
 
         StartCoroutine("Appear");
 

@@ -79,7 +79,7 @@ public class LevelObjectTests : GameTest
     }
 
     [Fact]
-    public void TheThornBallAppearsFallsAndComesBackWithItsSoundOnlyWhileSeen()
+    public void TheThornBallAppearsFallsAndComesBackWhereItWasPlacedWithItsSoundOnlyWhileSeen()
     {
         GameObject ball = Obj("ThornBall");
         Do("wait 0.5");
@@ -93,10 +93,11 @@ public class LevelObjectTests : GameTest
         Assert.True(ball.transform.position.y < -3);
         Do("wait 1");
         Assert.Equal("(3.00, 2.00, 0.00)", ball.transform.position.ToString());
-        Do("active ThornBall 0");
-        ball.transform.position = new Vector3(30, 2, 0);
+        Do("wait 2", "active ThornBall 0");
+        Obj("Player").transform.position = new Vector3(30, 0, 0);
         Log.Clear();
         Do("active ThornBall 1", "wait 1");
+        Assert.Equal("(3.00, 2.00, 0.00)", ball.transform.position.ToString());
         Assert.False(Logged("plays Sound14"));
     }
 

@@ -279,6 +279,7 @@ public class ResultTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("Treasure_11"));
         Assert.Empty(GameData.LsMapPiece.Concat(GameData.LsTreasure));
         Assert.True(Shown("GameOver") && !Shown("GameQuit"));
+        Assert.Equal("1", Text("GameOver_treasure"));
         Do("click Bt_ToQuit");
         Assert.True(Shown("GameQuit") && !Shown("GameOver"));
         Do("close Statistical", "set GameData.LsLightNum 8", "open Statistical", "click Bt_Continue");

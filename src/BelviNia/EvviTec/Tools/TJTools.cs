@@ -42,7 +42,7 @@ namespace BelviNia.EvviTec.Tools
         /// </summary>
         public string GetLanguage()
         {
-            string language = jo.Call<string>("getLanguage");
+            string language = jo?.Call<string>("getLanguage");
             TJLog("获取语言：" + language);
             return language;
         }
@@ -70,7 +70,7 @@ namespace BelviNia.EvviTec.Tools
         public void OpenApp(string packageName)
         {
             TJLog("打开应用");
-            jo.Call("openApp", packageName);
+            jo?.Call("openApp", packageName);
         }
         /// <summary>
         /// 打开app指定活动
@@ -80,7 +80,7 @@ namespace BelviNia.EvviTec.Tools
         public void OpenApp(string packageName, string activityName)
         {
             TJLog("打开应用");
-            jo.Call("openApp", packageName, activityName);
+            jo?.Call("openApp", packageName, activityName);
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace BelviNia.EvviTec.Tools
         public void CopyString(string copy)
         {
             TJLog("打开应用");
-            TJSingleton<TJSDK>.Instance.runOnAndroidUiThread(() => jo.Call("copyString", copy));
+            TJSingleton<TJSDK>.Instance.runOnAndroidUiThread(() => jo?.Call("copyString", copy));
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace BelviNia.EvviTec.Tools
         public void OpenUrl(string url)
         {
             TJLog("打开链接");
-            jo.Call("openUrl", url);
+            jo?.Call("openUrl", url);
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace BelviNia.EvviTec.Tools
         public void ShowToast(string msg)
         {
             TJLog("提示消息");
-            jo.Call("showToast", msg);
+            jo?.Call("showToast", msg);
         }
     }
 }

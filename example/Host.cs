@@ -83,7 +83,7 @@ public static class Host
         Button(Make("Bt_Continue", sc.Page[0]), result, "Continue");
         Button(Make("Bt_ToQuit", sc.Page[0]), result, "Quit");
         sc.Btn_Reward = Make("Btn_Reward", sc.Page[0]);
-        Text("GameOver_treasure", sc.Page[0]).gameObject.AddComponent<TextManger>().type = TextManger.ShowTpye.treasure;
+        Text("GameOver_treasure", sc.Page[0]).gameObject.AddComponent<TextManger>().type = TextManger.ShowType.treasure;
         Button(Make("Bt_Recurrect", sc.Page[1]), result, "Recurrect");
         sc.Bt_adv = Button(Make("Bt_adv", sc.Page[1]), result, "WatchAdv");
         Button(Make("Bt_Back", sc.Page[1]), result, "Back");
@@ -116,7 +116,7 @@ public static class Host
         music.AddComponent<MusicCtrl>().Clip = Enumerable.Range(0, 15).Select(i => new AudioClip { name = "Sound" + i }).ToArray();
         Make("PlayerCtrl").AddComponent<PlayerCtrl>().Control = Enumerable.Range(0, 3).Select(i => Make("Control" + i)).ToArray();
         enemy = new GameObject("Enemy");
-        foreach (TextManger.ShowTpye type in Enum.GetValues(typeof(TextManger.ShowTpye)))
+        foreach (TextManger.ShowType type in Enum.GetValues(typeof(TextManger.ShowType)))
         {
             Text("Text_" + type).gameObject.AddComponent<TextManger>().type = type;
         }

@@ -10,25 +10,25 @@ public class GameData
 	public  static  int  TreasureNum
 	{
 		get { return PlayerPrefs.GetInt("TreasureNum",0); }
-		set { Save("TreasureNum", value, TextManger.ShowTpye.GiftNum); }
+		set { Save("TreasureNum", value, TextManger.ShowType.GiftNum); }
 	}
 	
 	public  static  int  LightNum
 	{
 		get { return PlayerPrefs.GetInt("LightNum",0); }
-		set { Save("LightNum", value, TextManger.ShowTpye.light, TextManger.ShowTpye.Lslight, TextManger.ShowTpye.AllLight); }
+		set { Save("LightNum", value, TextManger.ShowType.light, TextManger.ShowType.Lslight, TextManger.ShowType.AllLight); }
 	}
 	
 	public  static  int  SendNum
 	{
 		get { return PlayerPrefs.GetInt("SendNum",0); }
-		set { Save("SendNum", value, TextManger.ShowTpye.send); }
+		set { Save("SendNum", value, TextManger.ShowType.send); }
 	}
 	
 	public  static  int  SavePointNum
 	{
 		get { return PlayerPrefs.GetInt("SavePointNum",0); }
-		set { Save("SavePointNum", value, TextManger.ShowTpye.save); }
+		set { Save("SavePointNum", value, TextManger.ShowType.save); }
 	}
 	
 	public  static  int           LsLightNum;
@@ -39,10 +39,10 @@ public class GameData
 	public  static  int     MainPlayerID;
 	public  static  int     SaveID;
 	
-	static void Save (string key, int value, params TextManger.ShowTpye[] shows)
+	static void Save (string key, int value, params TextManger.ShowType[] shows)
 	{
 		PlayerPrefs.SetInt(key, value);
-		foreach(TextManger.ShowTpye show in shows)
+		foreach(TextManger.ShowType show in shows)
 		{
 			GameEventManager.TriggerCheckDate((int)show);
 		}

@@ -70,7 +70,7 @@ public class TeachCtrl : MonoBehaviour
                     t.text = string.Empty;
                     // Plays the text one letter at a time, spread over one second after a
                     // one-second delay; an empty text would divide by zero.
-                    InvokeRepeating("ShowTxet", 1, 1f / AllText.Length);
+                    InvokeRepeating("ShowText", 1, 1f / AllText.Length);
                     break;
                 case 5:
                     iTween.FadeTo(gameObject, 1, 0.6f);
@@ -164,7 +164,7 @@ public class TeachCtrl : MonoBehaviour
         }
     }
 
-    void ShowTxet()
+    void ShowText()
     {
         
         // Goes up to the full length so that the last step shows the whole text, then resets i for
@@ -177,7 +177,7 @@ public class TeachCtrl : MonoBehaviour
         else
         {
             i = 0;
-            CancelInvoke("ShowTxet");
+            CancelInvoke("ShowText");
         }
     }
 

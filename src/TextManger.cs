@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TextManger : MonoBehaviour
 {
-    public enum ShowTpye
+    public enum ShowType
     {
         light, //光点
         save,//存储点
@@ -12,7 +12,7 @@ public class TextManger : MonoBehaviour
         AllLight,// 累计获得光点数量
         GiftNum,// 赠送数量
     };
-    public ShowTpye type;
+    public ShowType type;
 
 
     //获得UI组件
@@ -41,7 +41,7 @@ public class TextManger : MonoBehaviour
     /// <param name="id"></param>
     void CheckDate(int id)
     {
-        // The case numbers follow the order of ShowTpye, so new members must be added to the end
+        // The case numbers follow the order of ShowType, so new members must be added to the end
         // with a matching case.
         if ((int)type == id)
         {

@@ -22,7 +22,7 @@ public class GiftCtrl : MonoBehaviour
 	/// Reward styles 0-8 not yet given in the current level; rebuilt from PlayerPrefs on every
 	/// enable.
 	/// </summary>
-	private List<int>    Hg = new List<int> ();
+	private List<int>    LeftStyles = new List<int> ();
 	
 	void  Awake ()
 	{
@@ -52,7 +52,7 @@ public class GiftCtrl : MonoBehaviour
 			}
 		}
 		
-		Hg.Clear ();
+		LeftStyles.Clear ();
 		// Assumes Gift holds at least nine entries; a style counts as taken once its
 		// "GiftStyle"+level+index key exists, whatever its value.
 		for(int i=0;i<9;i++)
@@ -61,12 +61,12 @@ public class GiftCtrl : MonoBehaviour
 			
 			if(!PlayerPrefs.HasKey("GiftStyle"+ChooseLVCtrl.CurrentLV.ToString()+i.ToString()))
 			{
-				Hg.Add(i);
+				LeftStyles.Add(i);
 			}
 		}
 		
 		// Every style already given means the level's chests are cleared.
-		if(Hg.Count==0)
+		if(LeftStyles.Count==0)
 		{
 			ClearText.SetActive(true);
 		}
@@ -85,7 +85,7 @@ public class GiftCtrl : MonoBehaviour
 	void ChooseGift (tk2dUIItem bt)
 	{
 		// A cleared level's chests spend nothing and give nothing.
-		if(Hg.Count==0)
+		if(LeftStyles.Count==0)
 		{
 			return;
 		}
@@ -105,13 +105,13 @@ public class GiftCtrl : MonoBehaviour
 			Gift[GiftID-1].SetActive(false);
 			
 			// The reward is drawn from the remaining styles, not tied to the chest clicked.
-			GiftStyle=Hg[Random.Range(0,Hg.Count)];
+			GiftStyle=LeftStyles[Random.Range(0,LeftStyles.Count)];
 			
 			// Removing the style before saving its key keeps the in-memory list and PlayerPrefs in
 			// step for the next enable.
-			Hg.Remove(GiftStyle);
+			LeftStyles.Remove(GiftStyle);
 			
-			if(Hg.Count==0)
+			if(LeftStyles.Count==0)
 			{
 				ClearText.SetActive(true);
 			}

@@ -16,7 +16,7 @@ public class ShareCtrl : MonoBehaviour
     /// <summary>
     /// 开启截屏界面第几次 save图片
     /// </summary>
-    public static int a = 0;
+    public static int OpenCount = 0;
 	
 	public GameObject white;
 	public GameObject[] reward;
@@ -40,7 +40,7 @@ public class ShareCtrl : MonoBehaviour
     {
         // Counts how many times this screen has opened; the count names the saved PNG, so each
         // opening writes a fresh file.
-        a++;
+        OpenCount++;
         tk2dCM = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
 
         if (bo_reward)
@@ -116,7 +116,7 @@ public class ShareCtrl : MonoBehaviour
 
         byte[] bytes = res.EncodeToPNG();
         // The file name is kept so that OnDisable can delete this same file.
-        filename = Application.persistentDataPath + "/Screenshot" + a.ToString() + ".png";
+        filename = Application.persistentDataPath + "/Screenshot" + OpenCount.ToString() + ".png";
         File.WriteAllBytes(filename, bytes);
 
         return res;

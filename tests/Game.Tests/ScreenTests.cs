@@ -236,7 +236,7 @@ public class ShareTests : GameTest
     public void ShareSavesTheBlendedCaptureShowsItAndCleansUpOnClose()
     {
         Do("open Share");
-        string file = Application.persistentDataPath + "/Screenshot" + ShareCtrl.a + ".png";
+        string file = Application.persistentDataPath + "/Screenshot" + ShareCtrl.OpenCount + ".png";
         byte[] png = File.ReadAllBytes(file);
         int width = BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(16)), height = BinaryPrimitives.ReadInt32BigEndian(png.AsSpan(20));
         MemoryStream idat = new MemoryStream(), raw = new MemoryStream();

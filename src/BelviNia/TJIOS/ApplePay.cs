@@ -7,7 +7,7 @@ namespace BelviNia.TJIOS
 {
     public class ApplePay : MonoSingleton<ApplePay>
     {
-        public delegate void PayResultDelegate(string goodID, bool flag);
+        public delegate void PayResultDelegate(string goodID, bool success);
 
         [DllImport("__Internal")]
         private static extern void pay(string goodID, PayResultDelegate callBack);
@@ -19,28 +19,28 @@ namespace BelviNia.TJIOS
 
         public void Pay(string goodID, Action<string, bool> callBack)
         {
-            payResultDelegate = ((gID, flag) =>
+            payResultDelegate = ((gID, success) =>
             {
-                callBack(gID, flag);
+                callBack(gID, success);
             });
             pay(goodID, new PayResultDelegate(PayResultCallback));
         }
 
         public void RestorePay(Action<string, bool> callBack)
         {
-            payResultDelegate = ((goodID, flag) =>
+            payResultDelegate = ((goodID, success) =>
             {
-                callBack(goodID, flag);
+                callBack(goodID, success);
             });
             restorePay(new PayResultDelegate(PayResultCallback));
         }
 
         [MonoPInvokeCallback(typeof(PayResultDelegate))]
-        static void PayResultCallback(string goodID, bool flag)
+        static void PayResultCallback(string goodID, bool success)
         {
             if (payResultDelegate != null)
             {
-                payResultDelegate(goodID, flag);
+                payResultDelegate(goodID, success);
             }
         }
     }

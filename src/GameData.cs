@@ -44,7 +44,7 @@ public class GameData
 		PlayerPrefs.SetInt(key, value);
 		foreach(TextManger.ShowType show in shows)
 		{
-			GameEventManager.TriggerCheckDate((int)show);
+			GameEventManager.TriggerCheckData((int)show);
 		}
 	}
 }

@@ -9,7 +9,7 @@ public class GameEventManager
 	public  static  event  GameEvent  GameStart;
 	public  static  event  GameEvent  CheckCamera;
 	public  static  event  IDEvent    CheckRoleLock;
-	public  static  event  IDEvent    CheckDate;
+	public  static  event  IDEvent    CheckData;
 	
 	public static void TriggerGameStart ()
 	{
@@ -26,8 +26,8 @@ public class GameEventManager
 		if(CheckRoleLock!=null) CheckRoleLock(id);
 	}
 	
-	public static void TriggerCheckDate (int id)
+	public static void TriggerCheckData (int id)
 	{
-		if(CheckDate!=null) CheckDate(id);
+		if(CheckData!=null) CheckData(id);
 	}
 }

@@ -73,7 +73,7 @@ public class ShareCtrl : MonoBehaviour
         // The second texture is drawn over the bottom-right corner of the capture, so it must be
         // no wider and no taller than 1136x640.
         Texture2D capture = temp;
-        temp = CombieTexture(temp, secondSprite);
+        temp = CombineTexture(temp, secondSprite);
         Object.Destroy(capture);
 
         screenSprite.sprite = Sprite.Create(temp, new Rect(0, 0, 1136, 640), Vector2.zero);
@@ -87,7 +87,7 @@ public class ShareCtrl : MonoBehaviour
 										 "oncomplete", "ShowScreenShot"));
     }
 	//合并图片（两图左下角对齐，用第二张图覆盖第一张图）重复利用
-	Texture2D CombieTexture(Texture2D t1, Texture2D t2)
+	Texture2D CombineTexture(Texture2D t1, Texture2D t2)
     {
 		Color32[] pic1 = t1.GetPixels32();
         Color32[] pic2 = t2.GetPixels32();

@@ -25,21 +25,21 @@ public class TextManger : MonoBehaviour
 
     void OnEnable()
     {
-        GameEventManager.CheckDate += CheckDate;
+        GameEventManager.CheckData += CheckData;
         // Fills in the value straight away, since an update may have been sent while this object
         // was off.
-        CheckDate((int)type);
+        CheckData((int)type);
     }
     void OnDisable()
     {
-        GameEventManager.CheckDate -= CheckDate;
+        GameEventManager.CheckData -= CheckData;
     }
 
     /// <summary>
     /// 传入 类型ID , 改变对应内容
     /// </summary>
     /// <param name="id"></param>
-    void CheckDate(int id)
+    void CheckData(int id)
     {
         // The case numbers follow the order of ShowType, so new members must be added to the end
         // with a matching case.

@@ -13,9 +13,8 @@ public class ConfigUtil
             Debug.LogError("Config is not find!");
             return null;
         }
-        string info = null;
         StreamReader sr = File.OpenText(configPath);
-        info = sr.ReadToEnd().Trim();
+        string info = sr.ReadToEnd().Trim();
         sr.Close();
         return info;
     }

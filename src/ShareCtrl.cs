@@ -105,7 +105,7 @@ public class ShareCtrl : MonoBehaviour
                 {
                     // Alpha blend: each channel is (255 - a2)/255 * c1 + a2/255 * c2, and the
                     // larger of the two alphas is kept.
-                    pic1[id1] = new Color32((byte)((((float)(255 - pic2[id2].a)) / 255) * (float)pic1[id1].r + ((float)pic2[id2].a / 255) * (float)pic2[id2].r), (byte)((((float)(255 - pic2[id2].a)) / 255) * (float)pic1[id1].g + ((float)pic2[id2].a / 255) * (float)pic2[id2].g), (byte)((((float)(255 - pic2[id2].a)) / 255) * (float)pic1[id1].b + ((float)pic2[id2].a / 255) * (float)pic2[id2].b), (pic1[id1].a <= pic2[id2].a) ? pic2[id2].a : pic1[id1].a);
+                    pic1[id1] = new Color32((byte)((255 - pic2[id2].a) / 255f * pic1[id1].r + pic2[id2].a / 255f * pic2[id2].r), (byte)((255 - pic2[id2].a) / 255f * pic1[id1].g + pic2[id2].a / 255f * pic2[id2].g), (byte)((255 - pic2[id2].a) / 255f * pic1[id1].b + pic2[id2].a / 255f * pic2[id2].b), (pic1[id1].a <= pic2[id2].a) ? pic2[id2].a : pic1[id1].a);
                 }
             }
         }

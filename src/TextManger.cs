@@ -41,33 +41,31 @@ public class TextManger : MonoBehaviour
     /// <param name="id"></param>
     void CheckData(int id)
     {
-        // The case numbers follow the order of ShowType, so new members must be added to the end
-        // with a matching case.
         if ((int)type == id)
         {
-            switch (id)
+            switch (type)
             {
-                case 0:
+                case ShowType.light:
                     text.text = GameData.LightNum.ToString();
                     break;
-                case 1:
+                case ShowType.save:
                     text.text = GameData.SavePointNum.ToString();
                     break;
-                case 2:
+                case ShowType.send:
                     text.text = GameData.SendNum.ToString();
                     break;
-                case 3:
+                case ShowType.Lslight:
                     //当前存储点可收集的光点数
                     text.text = (GameData.LightNum - AdventureCtrl.LN).ToString();
 
                     break;
-                case 4:
+                case ShowType.treasure:
                     text.text = GameData.LsTreasure.Count.ToString();
                     break;
-                case 5:
+                case ShowType.AllLight:
                     text.text = (GameData.LsLightNum + GameData.LightNum).ToString();
                     break;
-                case 6:
+                case ShowType.GiftNum:
                     // GiftNum shows the treasure count.
                     text.text = "* " + GameData.TreasureNum.ToString();
                     break;

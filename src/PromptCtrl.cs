@@ -48,9 +48,9 @@ public class PromptCtrl : MonoBehaviour
 		
 		// Every icon is hidden first; obj needs at least fourteen entries for the indices used
 		// below.
-		foreach(GameObject objs in obj)
+		foreach(GameObject icon in obj)
 		{
-			objs.SetActive(false);
+			icon.SetActive(false);
 		}
 		
 		if(GiftID>-1)

@@ -22,17 +22,17 @@ public class RewardCtrl : MonoBehaviour
 	/// "AGUANG0042" gives a tail of 42, which lies in 31-5000. A non-numeric tail throws inside
 	/// int.Parse and falls to TipError.
 	/// </summary>
-	public void EditEnd(string _s)
+	public void EditEnd(string code)
 	{
 		// ID is cleared first so a rejected entry can never redeem an earlier accepted one.
 		ID = 0;
 		
-		if(_s.Length == 12 && _s.StartsWith("xunguang") && !PlayerPrefs.HasKey("XGReward"))
+		if(code.Length == 12 && code.StartsWith("xunguang") && !PlayerPrefs.HasKey("XGReward"))
 		{
 			
 			try
 			{
-				int num = int.Parse(_s.Remove(0,8));
+				int num = int.Parse(code.Remove(0,8));
 				
 				if(num>0 && num<=5000)
 				{
@@ -54,12 +54,12 @@ public class RewardCtrl : MonoBehaviour
 			}
 			
 		}
-		else if(_s.Length == 10 && _s.StartsWith("AGUANG")&& !PlayerPrefs.HasKey("AGUANG"))
+		else if(code.Length == 10 && code.StartsWith("AGUANG")&& !PlayerPrefs.HasKey("AGUANG"))
 		{
 			
 			try
 			{
-				int num = int.Parse(_s.Remove(0,6));
+				int num = int.Parse(code.Remove(0,6));
 				
 				if(num>=31 && num<=5000)
 				{
@@ -79,11 +79,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 			
 		}
-		else if(_s.Length == 10 && _s.StartsWith("BGUANG")&& !PlayerPrefs.HasKey("BGUANG"))
+		else if(code.Length == 10 && code.StartsWith("BGUANG")&& !PlayerPrefs.HasKey("BGUANG"))
 		{
 			try
 			{
-				int num = int.Parse(_s.Remove(0,6));
+				int num = int.Parse(code.Remove(0,6));
 				
 				if(num>=31 && num<=5000)
 				{
@@ -103,11 +103,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 10 && _s.StartsWith("CGUANG")&& !PlayerPrefs.HasKey("CGUANG"))
+		else if(code.Length == 10 && code.StartsWith("CGUANG")&& !PlayerPrefs.HasKey("CGUANG"))
 		{
 			try
 			{
-				int num = int.Parse(_s.Remove(0,6));
+				int num = int.Parse(code.Remove(0,6));
 				
 				if(num>=31 && num<=5000)
 				{
@@ -127,11 +127,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 			
 		}
-		else if(_s.Length == 10 && _s.StartsWith("DGUANG")&& !PlayerPrefs.HasKey("DGUANG"))
+		else if(code.Length == 10 && code.StartsWith("DGUANG")&& !PlayerPrefs.HasKey("DGUANG"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,6));
+				int num = int.Parse(code.Remove(0,6));
 				
 				if(num>=31 && num<=5000)
 				{
@@ -151,11 +151,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 10 && _s.StartsWith("EGUANG")&& !PlayerPrefs.HasKey("EGUANG"))
+		else if(code.Length == 10 && code.StartsWith("EGUANG")&& !PlayerPrefs.HasKey("EGUANG"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,6));
+				int num = int.Parse(code.Remove(0,6));
 				
 				if(num>=31 && num<=5000)
 				{
@@ -174,11 +174,11 @@ public class RewardCtrl : MonoBehaviour
 				TipError();
 			}
 		}
-		else if(_s.Length == 9 && _s.StartsWith("BCXUN")&& !PlayerPrefs.HasKey("BCXUN"))
+		else if(code.Length == 9 && code.StartsWith("BCXUN")&& !PlayerPrefs.HasKey("BCXUN"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,5));
+				int num = int.Parse(code.Remove(0,5));
 				
 				if(num>=1 && num<=9999)
 				{
@@ -198,11 +198,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 9 && _s.StartsWith("GKXUN")&& !PlayerPrefs.HasKey("GKXUN"))
+		else if(code.Length == 9 && code.StartsWith("GKXUN")&& !PlayerPrefs.HasKey("GKXUN"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,5));
+				int num = int.Parse(code.Remove(0,5));
 				
 				if(num>=1 && num<=9999)
 				{
@@ -222,11 +222,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 9 && _s.StartsWith("PLXUN")&& !PlayerPrefs.HasKey("PLXUN"))
+		else if(code.Length == 9 && code.StartsWith("PLXUN")&& !PlayerPrefs.HasKey("PLXUN"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,5));
+				int num = int.Parse(code.Remove(0,5));
 				
 				if(num>=1 && num<=9999)
 				{
@@ -246,11 +246,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 9 && _s.StartsWith("QAXUN")&& !PlayerPrefs.HasKey("QAXUN"))
+		else if(code.Length == 9 && code.StartsWith("QAXUN")&& !PlayerPrefs.HasKey("QAXUN"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,5));
+				int num = int.Parse(code.Remove(0,5));
 				
 				if(num>=1 && num<=9999)
 				{
@@ -270,11 +270,11 @@ public class RewardCtrl : MonoBehaviour
 			}
 
 		}
-		else if(_s.Length == 9 && _s.StartsWith("MKXUN")&& !PlayerPrefs.HasKey("MKXUN"))
+		else if(code.Length == 9 && code.StartsWith("MKXUN")&& !PlayerPrefs.HasKey("MKXUN"))
 		{
 			 try
 			{
-				int num = int.Parse(_s.Remove(0,5));
+				int num = int.Parse(code.Remove(0,5));
 				
 				if(num>=1 && num<=9999)
 				{
